@@ -1,0 +1,8 @@
+namespace Melnotro.SupplyChain.Views.Controls
+{
+    public enum LifecycleStatusKind
+    {
+        Label,
+        Bar,
+    }
+}

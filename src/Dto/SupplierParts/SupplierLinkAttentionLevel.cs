@@ -1,0 +1,12 @@
+namespace Melnotro.SupplyChain.Views.Dto.SupplierParts
+{
+    public enum SupplierLinkAttentionLevel
+    {
+        Unknown,
+        Best,
+        Good,
+        Neutral,
+        Attention,
+        Critical,
+    }
+}

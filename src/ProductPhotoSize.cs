@@ -1,0 +1,9 @@
+namespace Melnotro.SupplyChain.Views
+{
+    public enum ProductPhotoSize
+    {
+        L,
+        M,
+        S
+    }
+}

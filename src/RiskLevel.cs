@@ -1,0 +1,9 @@
+namespace Melnotro.SupplyChain.Views
+{
+    public enum RiskLevel
+    {
+        Low,
+        Medium,
+        High,
+    }
+}

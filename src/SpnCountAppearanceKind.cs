@@ -1,0 +1,9 @@
+namespace Melnotro.SupplyChain.Views
+{
+    public enum SpnCountAppearanceKind
+    {
+        None,
+        Text,
+        Link,
+    }
+}

@@ -1,0 +1,45 @@
+using System.Collections.Generic;
+using System.Linq;
+using Melnotro.Edp.SupplyChain.Contracts;
+
+namespace Melnotro.SupplyChain.Views.ViewModels.PartExtraData
+{
+    public static class PartExtraDataHelper
+    {
+        /// <summary>
+        /// Sorts the extra parameters based on the order of the supported extra data item types.
+        /// If comparer is not available, it will sort the parameters by external data provider icon url and then by name.
+        /// </summary>
+        public static List<ParameterBaseViewModel> GetSortedExtraParameters(IReadOnlyCollection<ParameterBaseViewModel> parameters)
+        {
+            if (parameters == null || parameters.Count == 0)
+            {
+                return [];
+            }
+
+            var comparer = SupplyChainEntry.Instance.PartExtraDataManager?.GetExtraDataIds(
+                SupplyChainEntry.Instance.PartExtraDataManager?.GetSupportedExtraDataItemTypes()) ?? [];
+            if (comparer.Count == 0)
+            {
+                return parameters
+                    .Where(parameter => parameter.IsExternal)
+                    .OrderBy(parameter => parameter.ExternalDataProviderIconUrl?.ToString())
+                    .ThenBy(parameter => parameter.Name)
+                    .ToList();
+            }
+
+            return parameters
+                .Where(parameter => parameter.IsExternal)
+                .Select(parameter => new
+                {
+                    ComparerIndex = comparer.IndexOf(parameter.ExternalParameterId),
+                    Parameter = parameter
+                })
+                .OrderBy(x => x.ComparerIndex == -1 ? 1 : 0)
+                .ThenBy(x => x.ComparerIndex)
+                .ThenBy(x => x.Parameter.Name)
+                .Select(x => x.Parameter)
+                .ToList();
+        }
+    }
+}
