@@ -10,7 +10,7 @@ using System.Windows;
 
 namespace Melnotro.SupplyChain.Views.ViewModels
 {
-	public class ExtraParametersViewModel : Controls.Wpf.NotifyPropertyChangedBase
+	public class ExtraParametersViewModel : Melnotro.Controls.Wpf.NotifyPropertyChangedBase
 	{
 		public ObservableCollection<ParameterBaseViewModel> Parameters { get; set; }
 		public PartExtraDataViewModel ExtraData { get; private set; }

@@ -3,7 +3,7 @@ using Melnotro.Edp.SupplyChain.Contracts.Helpers;
 
 namespace Melnotro.SupplyChain.Views.ViewModels
 {
-    public class LifecycleStatusViewModel :Controls.Wpf.NotifyPropertyChangedBase
+    public class LifecycleStatusViewModel :Melnotro.Controls.Wpf.NotifyPropertyChangedBase
     {
         public LifecycleStatusViewModel(ManufacturerLifecycleStatusId id)
             :this(LifecycleStatusUtils.GetShortDisplayName(id), 

@@ -1,0 +1,6 @@
+namespace Melnotro.SupplyChain.Views.Dto.SupplierParts
+{
+    public class SummaryStatus
+    {
+    }
+}
