@@ -16,13 +16,13 @@ namespace Melnotro.SupplyChain.Views.Converters
             switch (size)
             {
                 case ProductPhotoSize.L:
-                    return isWidth ? 92 : 62;
+                    return isWidth ? 92d : 62d;
 
                 case ProductPhotoSize.M:
-                    return isWidth ? 64 : 48;
+                    return isWidth ? 64d : 48d;
 
                 case ProductPhotoSize.S:
-                    return isWidth ? 44 : 28;
+                    return isWidth ? 44d : 28d;
 
                 default:
                     throw new ArgumentOutOfRangeException(nameof(size));

@@ -60,8 +60,8 @@ namespace Melnotro.SupplyChain.Views.ViewModels.PartExtraData
             System.Windows.Application.Current.Dispatcher.Invoke(() => {
                 // Subscribe to events
                 if (PartExtraDataManager != null) {
-                    PartExtraDataManager.Initialized -= OnPartExtraDataManagerInitialized;
-                    PartExtraDataManager.Initialized += OnPartExtraDataManagerInitialized;  
+                    System.Windows.WeakEventManager<IPartExtraDataManager, EventArgs>.RemoveHandler(PartExtraDataManager, nameof(IPartExtraDataManager.Initialized), OnPartExtraDataManagerInitialized);
+                    System.Windows.WeakEventManager<IPartExtraDataManager, EventArgs>.AddHandler(PartExtraDataManager, nameof(IPartExtraDataManager.Initialized), OnPartExtraDataManagerInitialized);
                 }
                 
                 // Reset the data.
