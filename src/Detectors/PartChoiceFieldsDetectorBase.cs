@@ -7,18 +7,18 @@ namespace Melnotro.SupplyChain.Views.Detectors
 {
     public abstract class PartChoiceFieldsDetectorBase
     {
-        private static readonly string A = ".*";
-        private static readonly string N = @"\d*";
+        private static readonly string AnyPattern = ".*";
+        private static readonly string NumberPattern = @"\d*";
 
-        private static readonly string AnyT = "{A}";
-        private static readonly string NumberT = "{N}";
+        private static readonly string AnyToken = "{A}";
+        private static readonly string NumberToken = "{N}";
 
         private static readonly Regex numberRegex = new Regex(@"\d+");
 
         protected abstract string[] NamePatterns { get; }
         protected abstract string[] PartNumberPatterns { get; }
 
-        public ILookup<string, PartChoiceFieldsDetectorBase.Item> Do(IEnumerable<string> parameters)
+        public ILookup<string, Item> Do(IEnumerable<string> parameters)
         {
             parameters = parameters as IList<string> ?? parameters.ToList();
 
@@ -43,7 +43,7 @@ namespace Melnotro.SupplyChain.Views.Detectors
 
         private ILookup<string, string> Find(IEnumerable<string> sources, IEnumerable<string> userPatterns)
         {
-            IList<string> lsources = sources as IList<string> ?? sources.ToList();
+            IList<string> sourceList = sources as IList<string> ?? sources.ToList();
 
             // identity = number + value
             // we need this to eliminate similar results
@@ -52,10 +52,10 @@ namespace Melnotro.SupplyChain.Views.Detectors
             List<Tuple<string, string>> pairs = new List<Tuple<string, string>>();
             foreach (string pattern in userPatterns)
             {
-                string resultingPattern = "^" + pattern.Replace(AnyT, A).Replace(NumberT, N).Replace(" ", @"\s*") + "$";
+                string resultingPattern = "^" + pattern.Replace(AnyToken, AnyPattern).Replace(NumberToken, NumberPattern).Replace(" ", @"\s*") + "$";
                 Regex regex = new Regex(resultingPattern, RegexOptions.IgnoreCase);
 
-                foreach (string arg in lsources)
+                foreach (string arg in sourceList)
                 {
                     string number;
                     if (TryRecognize(arg, regex, out number))
