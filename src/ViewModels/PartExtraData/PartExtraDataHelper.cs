@@ -8,7 +8,7 @@ namespace Melnotro.SupplyChain.Views.ViewModels.PartExtraData
     {
         /// <summary>
         /// Sorts the extra parameters based on the order of the supported extra data item types.
-        /// If comparer is not available, it will sort the parameters by external data provider icon url and then by name.
+        /// If that order is not available, it will sort the parameters by external data provider icon url and then by name.
         /// </summary>
         public static List<ParameterBaseViewModel> GetSortedExtraParameters(IReadOnlyCollection<ParameterBaseViewModel> parameters)
         {
@@ -17,9 +17,9 @@ namespace Melnotro.SupplyChain.Views.ViewModels.PartExtraData
                 return [];
             }
 
-            var comparer = SupplyChainEntry.Instance.PartExtraDataManager?.GetExtraDataIds(
+            var orderedExtraDataIds = SupplyChainEntry.Instance.PartExtraDataManager?.GetExtraDataIds(
                 SupplyChainEntry.Instance.PartExtraDataManager?.GetSupportedExtraDataItemTypes()) ?? [];
-            if (comparer.Count == 0)
+            if (orderedExtraDataIds.Count == 0)
             {
                 return parameters
                     .Where(parameter => parameter.IsExternal)
@@ -32,11 +32,11 @@ namespace Melnotro.SupplyChain.Views.ViewModels.PartExtraData
                 .Where(parameter => parameter.IsExternal)
                 .Select(parameter => new
                 {
-                    ComparerIndex = comparer.IndexOf(parameter.ExternalParameterId),
+                    OrderIndex = orderedExtraDataIds.IndexOf(parameter.ExternalParameterId),
                     Parameter = parameter
                 })
-                .OrderBy(x => x.ComparerIndex == -1 ? 1 : 0)
-                .ThenBy(x => x.ComparerIndex)
+                .OrderBy(x => x.OrderIndex == -1 ? 1 : 0)
+                .ThenBy(x => x.OrderIndex)
                 .ThenBy(x => x.Parameter.Name)
                 .Select(x => x.Parameter)
                 .ToList();
