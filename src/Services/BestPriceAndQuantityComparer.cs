@@ -63,14 +63,12 @@ namespace Melnotro.SupplyChain.Views.Services
                 if (x.BestPriceBreak?.Quantity < options.OrderQuantity)
                 {
                     // Calculate the price.
-                    var multi = x.BestPriceBreak?.Price ?? 0;
-                    xPrice = multi * options.OrderQuantity;
+                    xPrice = (x.BestPriceBreak?.Price ?? 0) * options.OrderQuantity;
                 }
 
                 if (y.BestPriceBreak?.Quantity < options.OrderQuantity) 
                 {
-                    var multi = y.BestPriceBreak?.Price ?? 0; 
-                    yPrice = multi * options.OrderQuantity; 
+                    yPrice = (y.BestPriceBreak?.Price ?? 0) * options.OrderQuantity;
                 }
 
                 return xPrice.Value.CompareTo(yPrice);

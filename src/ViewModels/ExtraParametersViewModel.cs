@@ -69,7 +69,7 @@ namespace Melnotro.SupplyChain.Views.ViewModels
 				|| !allExtraParametersIds.Any()
 				|| SupplyChainEntry.Instance.PartExtraDataManager?.IsPartExtraDataClientNotNull != true)
 			{
-				return await Task.FromResult(new List<PartExtraParameterValueResult>()).ConfigureAwait(false);
+				return new List<PartExtraParameterValueResult>();
 			}
 
 			var request = new QueryPartExtraParametersRequest

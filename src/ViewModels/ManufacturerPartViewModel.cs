@@ -10,7 +10,7 @@ using Melnotro.SupplyChain.Views.Helpers;
 
 namespace Melnotro.SupplyChain.Views.ViewModels
 {
-	public class ManufacturerPartViewModel :Melnotro.Controls.Wpf.NotifyPropertyChangedBase
+	public class ManufacturerPartViewModel :NotifyPropertyChangedBase
 	{
 		public virtual bool CanEditRank { get; set; } = true;
 

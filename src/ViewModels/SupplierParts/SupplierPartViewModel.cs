@@ -54,7 +54,7 @@ namespace Melnotro.SupplyChain.Views.ViewModels.SupplierParts
 	{
 		public SupplierLinkPresentation Data { get; }
 
-		public Edp.SupplyChain.Contracts.Dto.ManufacturerPart PartData { get; }
+		public ManufacturerPart PartData { get; }
 
 		public string SupplierName => Data.Source.SupplierName;
 		public string SupplierPartNoText => Data.Source.SupplierPartNumber;
